@@ -1,0 +1,7 @@
+namespace Quest.Tuning.SQLSvr.Applications.Main.Views
+{
+	using System.Waf.Applications;
+	public interface IModulesView : IView
+	{
+	}
+}
