@@ -13,9 +13,7 @@ using Quest.Tuning.Common.Applications;
 using Quest.Tuning.Common.Applications.Tab;
 using Quest.Tuning.Common.Applications.ViewModels;
 using Quest.Tuning.SQLSvr.Business.Common;
-using Quest.Tuning.SQLSvr.Business.Common.Managements;
 using Quest.Tuning.SQLSvr.Business.Common.Integration;
-using Quest.Tuning.SQLSvr.Business.Common.Helper;
 using Quest.Tuning.SQLSvr.Applications.Main.Views;
 
 

@@ -3,8 +3,6 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Waf.Applications;
 using Quest.Tuning.SQLSvr.Business.Common;
-using Quest.Tuning.SQLSvr.Business.Common.Managements;
-using Quest.Tuning.SQLSvr.Business.Common.Resources;
 using Quest.Tuning.Common.Business;
 using Quest.Tuning.SQLSvr.Business.Common.Integration;
 

@@ -6,8 +6,6 @@ using System.Waf.Applications;
 using Quest.Tuning.Common.Business;
 using Quest.Tuning.Common.Business.DebugLog;
 using Quest.Tuning.Common.Applications;
-using Quest.Tuning.SQLSvr.Business.Common.Managements;
-using Quest.Tuning.SQLSvr.Business.Common.Resources;
 using Quest.Tuning.SQLSvr.Applications.Main.Services;
 using Quest.Tuning.SQLSvr.Applications.Main.ViewModels;
 using Quest.Tuning.SQLSvr.Applications.Common.Services;
@@ -15,10 +13,8 @@ using Quest.Tuning.SQLSvr.Applications.Common.Interfaces;
 using Quest.Tuning.SQLSvr.Applications.Common.Controllers;
 using Quest.Tuning.SQLSvr.Business.Common;
 using Quest.Tuning.Common.Applications.Tab;
-using Quest.Tuning.Common.Applications.Controller;
 using Quest.Tuning.Common.Business.Integration;
 using System.ComponentModel;
-using Quest.Tuning.SQLSvr.Business.Common.Helper;
 using Quest.Tuning.SQLSvr.Business.Common.Integration;
 
 

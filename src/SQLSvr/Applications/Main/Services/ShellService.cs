@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Waf.Applications;
-using Quest.Tuning.SQLSvr.Applications.Main.Properties;
 using Quest.Tuning.SQLSvr.Applications.Common.Interfaces;
 using Quest.Tuning.SQLSvr.Applications.Common.Services;
 
