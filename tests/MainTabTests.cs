@@ -1,4 +1,3 @@
-using System.IO;
 using Quest.Tuning.Common.Applications;
 using Quest.Tuning.Common.Business;
 using Xunit;
@@ -77,8 +76,7 @@ namespace Quest.Tuning.SQLSvr.Tests
         [Fact]
         public void ShowHomeTabIsReadBackByAFreshLoad()
         {
-            Directory.Delete(TestApp.ConfigHome, true);
-            Directory.CreateDirectory(TestApp.ConfigHome);
+            TestApp.ClearSettings();
             Assert.True(new TParaComm().ShowHomeTab);
 
             TParaComm.Instance.ShowHomeTab = false;

@@ -28,17 +28,25 @@ namespace Quest.Tuning.SQLSvr.Tests
         /// <summary>
         /// The application data folder of the tests, so that no test touches the user's settings.
         /// </summary>
-        public static readonly string ConfigHome = Path.Combine(Path.GetTempPath(), "SQLSvr.Tests");
+        private static readonly string ConfigHome = Path.Combine(Path.GetTempPath(), "SQLSvr.Tests");
 
         private readonly StringWriter FOutput = new StringWriter();
 
         [ModuleInitializer]
         internal static void UseTestConfigHome()
         {
+            ClearSettings();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
+        }
+
+        /// <summary>
+        /// Empties the tests' application data folder, as on a first run.
+        /// </summary>
+        public static void ClearSettings()
+        {
             if (Directory.Exists(ConfigHome))
                 Directory.Delete(ConfigHome, true);
             Directory.CreateDirectory(ConfigHome);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
         }
 
         public TestApp(params IModuleController[] aModules)
