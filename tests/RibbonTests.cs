@@ -87,16 +87,17 @@ namespace Quest.Tuning.SQLSvr.Tests
         }
 
         [Theory]
-        [InlineData("ToadWorld", "http://.*&Query=sql", LabModules.Community)]
-        [InlineData("Google", "http://.*[?&]q=sql&.*", LabModules.Community)]
-        [InlineData("WebHelpSearch", ".*/QSOSS_Help\\.chm", LabModules.Statistics)]
-        [InlineData("Unknown", "", LabModules.Community)]
-        public void SearchNowHandsTheEnginesAddressToTheHost(string aEngine, string aAddressPattern, LabModules aSelected)
+        [InlineData("ToadWorld", "sql", "http://.*&Query=sql", LabModules.Community)]
+        [InlineData("ToadWorld", "a&b #c", "http://.*&Query=a%26b\\+%23c", LabModules.Community)]
+        [InlineData("Google", "sql", "http://.*[?&]q=sql&.*", LabModules.Community)]
+        [InlineData("WebHelpSearch", "sql", ".*/QSOSS_Help\\.chm", LabModules.Statistics)]
+        [InlineData("Unknown", "sql", "", LabModules.Community)]
+        public void SearchNowHandsTheEnginesAddressToTheHost(string aEngine, string aSearchContent, string aAddressPattern, LabModules aSelected)
         {
             TestApp lApp = new TestApp();
             lApp.TakeOutput();
             lApp.MainTab.SearchEngine = aEngine;
-            lApp.MainTab.SearchContent = "sql";
+            lApp.MainTab.SearchContent = aSearchContent;
 
             lApp.MainTab.SearchNowCmd.Execute(null);
 

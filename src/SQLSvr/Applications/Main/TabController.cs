@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.Net;
 using System.Windows;
 using System.Windows.Input;
 using System.Waf.Applications;
@@ -119,8 +120,7 @@ namespace Quest.Tuning.SQLSvr.Applications.Main
             if (FMainTabViewModel.Value.SearchEngine == SearchEngine.ToadWorld.ToString())
             {
                 FMainTabService.Value.PerformSelectTabModule(LabModules.Community);
-                // Plain Replace inserts the search text without any URL encoding.
-                lUrl = lUrl.Replace(lKeyWord, FMainTabViewModel.Value.SearchContent);
+                lUrl = lUrl.Replace(lKeyWord, WebUtility.UrlEncode(FMainTabViewModel.Value.SearchContent));
             }
             else if (FMainTabViewModel.Value.SearchEngine == SearchEngine.WebHelpSearch.ToString())
             {
