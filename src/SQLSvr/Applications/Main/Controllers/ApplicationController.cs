@@ -16,34 +16,34 @@ namespace Quest.Tuning.SQLSvr.Applications.Main.Controllers
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class ApplicationController : Controller
 	{
-        private Lazy<ModulesController> FModelsController;
+        private Lazy<ModulesController> FModulesController;
         private readonly CompositionContainer FContainer;
 
         [ImportingConstructor]
         public ApplicationController(CompositionContainer aContainer)
         {
             FContainer = aContainer;
-            this.FModelsController = FContainer.GetExport<ModulesController>();
+            this.FModulesController = FContainer.GetExport<ModulesController>();
         }
 
         public void Initialize()
         {
-            FModelsController.Value.Initialize();
+            FModulesController.Value.Initialize();
         }
 
         public void Run()
         {
-            FModelsController.Value.Run();
+            FModulesController.Value.Run();
         }
 
         public void Shutdown()
         {
-            FModelsController.Value.Shutdown();
+            FModulesController.Value.Shutdown();
             // ModulesController is non-shared, so releasing the export disposes that instance; the
             // field is cleared so a second Shutdown fails at once instead of reusing a released
             // part.
-            FContainer.ReleaseExport(FModelsController);
-            FModelsController = null;
+            FContainer.ReleaseExport(FModulesController);
+            FModulesController = null;
         }
 	}
 }
