@@ -26,8 +26,8 @@ namespace Quest.Tuning.Common.Applications.ViewModels
         private const string C_Prop_GotoSQLOptimizerCommunityCmd = "GotoSQLOptimizerCommunityCmd";
         private const string C_Prop_GotoToadWorldCmd = "GotoToadWorldCmd";
         private const string C_Prop_SupportBundleCmd = "SupportBundleCmd";
-        private const string C_Prop_ExperienceFeedback = "ExperienceFeedbackCmd";
-        private const string C_Prop_ShowCommunityTabCmd = "ShowHideCommunityTabCmd";
+        private const string C_Prop_ExperienceFeedbackCmd = "ExperienceFeedbackCmd";
+        private const string C_Prop_ShowHideCommunityTabCmd = "ShowHideCommunityTabCmd";
         private const string C_Prop_IsShowCommunity = "IsShowCommunity";
         private const string C_Prop_ReleaseNoteCmd = "ReleaseNoteCmd";
         private const string C_Prop_LicensingCmd = "LicensingCmd";
@@ -39,7 +39,7 @@ namespace Quest.Tuning.Common.Applications.ViewModels
 
         private readonly Lazy<ITabService> FTabService;
 
-        private ICommand FShowConnManagerWindow;
+        private ICommand FShowConnManagerWindowCmd;
         private ICommand FShowOptionCmd;
         private ICommand FShowHelpCmd;
         private ICommand FGotoSQLOptimizerCommunityCmd;
@@ -66,12 +66,12 @@ namespace Quest.Tuning.Common.Applications.ViewModels
 
         public ICommand ShowConnManagerWindowCmd
         {
-            get { return FShowConnManagerWindow; }
+            get { return FShowConnManagerWindowCmd; }
             set
             {
-                if (FShowConnManagerWindow != value)
+                if (FShowConnManagerWindowCmd != value)
                 {
-                    FShowConnManagerWindow = value;
+                    FShowConnManagerWindowCmd = value;
                     RaisePropertyChanged(C_Prop_ShowConnManagerWindowCmd);
                 }
             }
@@ -150,7 +150,7 @@ namespace Quest.Tuning.Common.Applications.ViewModels
                 if (FExperienceFeedbackCmd != value)
                 {
                     FExperienceFeedbackCmd = value;
-                    RaisePropertyChanged(C_Prop_ExperienceFeedback);
+                    RaisePropertyChanged(C_Prop_ExperienceFeedbackCmd);
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace Quest.Tuning.Common.Applications.ViewModels
                 if (FShowHideCommunityTabCmd != value)
                 {
                     FShowHideCommunityTabCmd = value;
-                    RaisePropertyChanged(C_Prop_ShowCommunityTabCmd);
+                    RaisePropertyChanged(C_Prop_ShowHideCommunityTabCmd);
                 }
             }
         }
