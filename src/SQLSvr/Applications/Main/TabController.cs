@@ -87,7 +87,7 @@ namespace Quest.Tuning.SQLSvr.Applications.Main
             FEngineDict.Add(SearchEngine.QuestLocalSearch.ToString(), "http://203.0.113.24/search?q={0}&searchoption=sqloptimizersqlserver&site=sqloptimizersqlserver&client=sqloptimizersqlserver&proxystylesheet=sqloptimizersqlserver&output=xml_no_dtd&filter=0&x=22&y=21");
             // This entry is a local help file path rather than a URL, so SearchNow leaves it
             // unchanged and does not switch tabs.
-            FEngineDict.Add(SearchEngine.WebHelpSearch.ToString(), (TBaseCommon.GetHelpLocation() + "QSOSS_Help.chm"));
+            FEngineDict.Add(SearchEngine.WebHelpSearch.ToString(), TBaseCommon.GetHelpLocation() + "QSOSS_Help.chm");
         }
 
         private void ShowOptionWindow()

@@ -63,7 +63,7 @@ namespace Quest.Tuning.SQLSvr.Applications.Main.Controllers
             this.FWndProcCmd = new DelegateCommand(this.WndProc);
 
             // Subscribing here means any module can veto closing the shell through CanClosing.
-            this.FShellViewModel.Value.Closing += new CancelEventHandler(this.FShellViewModel_Closing);
+            this.FShellViewModel.Value.Closing += this.FShellViewModel_Closing;
 
             TQPIProcessor.Init();
         }
@@ -141,7 +141,7 @@ namespace Quest.Tuning.SQLSvr.Applications.Main.Controllers
             WndProcMessage lMessage = aWParam as WndProcMessage;
             // WParam carries a pointer-sized value that is narrowed to Int32 before parsing; a
             // non-WndProcMessage argument makes lMessage null and throws here.
-            TCmdLineProcessor.ParseQAITXml(((IntPtr)(lMessage.WParam)).ToInt32());
+            TCmdLineProcessor.ParseQAITXml(lMessage.WParam.ToInt32());
         }
 
         private void FShellViewModel_Closing(object sender, CancelEventArgs e)

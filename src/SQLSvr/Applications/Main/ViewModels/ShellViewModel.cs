@@ -85,7 +85,7 @@ namespace Quest.Tuning.SQLSvr.Applications.Main.ViewModels
 			}
 		}
 		//----------------------------------------------------------------------
-		private void aView_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void aView_Closing(object sender, CancelEventArgs e)
 		{
 			// With no listeners the close goes ahead unchanged; listeners share the same args, so
 			// setting Cancel stops it.
